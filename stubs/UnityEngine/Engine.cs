@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: objects, components, transforms, coroutines and the frame loop that the host runs.
+// Stand-in for the Unity engine: objects, transforms, coroutines and the frame loop.
 using System.Collections;
 using System.Reflection;
+using N = System.Numerics;
 
 namespace UnityEngine
 {
@@ -9,12 +10,11 @@ namespace UnityEngine
 		public string name;
 		internal static List<GameObject> doomed = new();
 
-		public static GameObject Instantiate(GameObject original)
+		public static GameObject Instantiate(GameObject original, Vector3? position = null, Quaternion? rotation = null)
 		{
 			var copy = new GameObject(original.name);
-			copy.transform.localPosition = original.transform.position;
-			copy.transform.localRotation = original.transform.rotation;
-			copy.transform.localScale = original.transform.localScale;
+			copy.transform.localPosition = position ?? original.transform.position;
+			copy.transform.localRotation = rotation ?? original.transform.rotation;
 			foreach (var component in original.components.Skip(1))
 			{
 				var clone = (Component)component.MemberwiseClone();
@@ -22,14 +22,6 @@ namespace UnityEngine
 				clone.stage = 0;
 				copy.components.Add(clone);
 			}
-			return copy;
-		}
-
-		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-		{
-			var copy = Instantiate(original);
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
 			return copy;
 		}
 
@@ -43,7 +35,6 @@ namespace UnityEngine
 		internal static List<GameObject> all = new();
 		internal List<Component> components = new();
 		internal bool active = true;
-		internal bool gone;
 		public Transform transform { get; }
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 
@@ -67,23 +58,13 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>() => components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
 
-		internal void Send(string message, params object[] args)
-		{
-			foreach (var script in components.OfType<MonoBehaviour>().ToList())
-			{
-				script.Send(message, args);
-			}
-		}
+		internal void Send(string message, params object[] args) => components.OfType<MonoBehaviour>().ToList().ForEach(s => s.Send(message, args));
 
 		internal void Remove()
 		{
-			gone = true;
 			all.Remove(this);
 			transform.p?.children.Remove(transform);
-			foreach (var child in transform.children.ToList())
-			{
-				child.gameObject.Remove();
-			}
+			transform.children.ToList().ForEach(c => c.gameObject.Remove());
 		}
 	}
 
@@ -101,34 +82,16 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		internal static List<Routine> routines = new();
+		internal static List<(MonoBehaviour owner, IEnumerator steps, int due)> routines = new();
 
 		// messages are found by name and parameter types, private or public
 		internal void Send(string message, params object[] args) => GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Array.ConvertAll(args, a => a.GetType()))?.Invoke(this, args);
 
 		public void StartCoroutine(IEnumerator routine)
 		{
-			var r = new Routine { owner = this, steps = routine };
-			routines.Add(r);
-			r.Step();
-		}
-	}
-
-	class Routine
-	{
-		public MonoBehaviour owner;
-		public IEnumerator steps;
-		public int due;
-
-		public void Step()
-		{
-			if (!steps.MoveNext())
+			if (routine.MoveNext())
 			{
-				MonoBehaviour.routines.Remove(this);
-			}
-			else
-			{
-				due = Time.frame + (steps.Current is WaitForSeconds w ? Math.Max(1, (int)MathF.Round(w.seconds * 60)) : 1);
+				routines.Add((this, routine, Time.frame + (routine.Current is WaitForSeconds w ? Math.Max(1, (int)MathF.Round(w.seconds * 60)) : 1)));
 			}
 		}
 	}
@@ -166,19 +129,19 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get => p == null ? localPosition : p.position + p.rotation * localPosition;
-			set => localPosition = p == null ? value : Quaternion.Of(System.Numerics.Quaternion.Inverse(p.rotation.Q)) * (value - p.position);
+			set => localPosition = p == null ? value : (Quaternion)N.Quaternion.Inverse(p.rotation.Q) * (value - p.position);
 		}
 
 		public Quaternion rotation
 		{
 			get => p == null ? localRotation : p.rotation * localRotation;
-			set => localRotation = p == null ? value : Quaternion.Of(System.Numerics.Quaternion.Inverse(p.rotation.Q) * value.Q);
+			set => localRotation = p == null ? value : N.Quaternion.Inverse(p.rotation.Q) * value.Q;
 		}
 
 		public void LookAt(Vector3 point)
 		{
-			var d = System.Numerics.Vector3.Normalize(point - position);
-			rotation = Quaternion.Of(System.Numerics.Quaternion.CreateFromYawPitchRoll(MathF.Atan2(d.X, d.Z), -MathF.Asin(d.Y), 0));
+			var d = N.Vector3.Normalize(point - position);
+			rotation = N.Quaternion.CreateFromYawPitchRoll(MathF.Atan2(d.X, d.Z), -MathF.Asin(d.Y), 0);
 		}
 
 		public Transform FindChild(string name) => children.Find(c => c.name == name);
@@ -209,8 +172,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		const string file = "PlayerPrefs.txt";
-		static Dictionary<string, string> prefs;
-		static Dictionary<string, string> Prefs => prefs ??= File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new();
+		static readonly Dictionary<string, string> Prefs = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new();
 		public static string GetString(string key) => Prefs.GetValueOrDefault(key, "");
 		public static int GetInt(string key) => int.TryParse(GetString(key), out int value) ? value : 0;
 		public static void SetInt(string key, int value) => SetString(key, value.ToString());
@@ -249,12 +211,12 @@ namespace UnityEngine
 		{
 			var components = Object.FindObjectsOfType<Component>();
 			var scripts = components.OfType<MonoBehaviour>().ToList();
-			foreach (var stage in new[] { "Awake", "Start" })
+			for (int stage = 0; stage < 2; stage++)
 			{
-				foreach (var s in scripts.Where(s => s.stage == (stage == "Awake" ? 0 : 1)).ToList())
+				foreach (var s in scripts.Where(s => s.stage == stage))
 				{
 					s.stage++;
-					s.Send(stage);
+					s.Send(stage == 0 ? "Awake" : "Start");
 				}
 			}
 			foreach (var force in components.OfType<ConstantForce>())
@@ -273,7 +235,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < spheres.Count; j++)
 				{
 					var (a, b) = (spheres[i], spheres[j]);
-					if ((a.rigidbody ?? b.rigidbody) != null && System.Numerics.Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius && now.Add((a, b)) && !touching.Contains((a, b)))
+					if ((a.rigidbody ?? b.rigidbody) != null && N.Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius && now.Add((a, b)) && !touching.Contains((a, b)))
 					{
 						a.gameObject.Send("OnCollisionEnter", new Collision { collider = b });
 						b.gameObject.Send("OnCollisionEnter", new Collision { collider = a });
@@ -284,7 +246,8 @@ namespace UnityEngine
 			scripts.ForEach(s => s.Send("Update"));
 			foreach (var routine in MonoBehaviour.routines.Where(r => r.due <= Time.frame).ToList())
 			{
-				routine.Step();
+				MonoBehaviour.routines.Remove(routine);
+				routine.owner.StartCoroutine(routine.steps);
 			}
 			scripts.ForEach(s => s.Send("LateUpdate"));
 			foreach (var r in components.OfType<Renderer>())
@@ -308,7 +271,7 @@ namespace UnityEngine
 				Console.WriteLine("level: " + name);
 				build();
 			}
-			MonoBehaviour.routines.RemoveAll(r => r.owner.gameObject.gone);
+			MonoBehaviour.routines.RemoveAll(r => !GameObject.all.Contains(r.owner.gameObject));
 			Input.pressed.Clear();
 			Time.frame++;
 		}

@@ -21,11 +21,11 @@ namespace UnityEngine
 		const float rad = MathF.PI / 180;
 		// a zero quaternion counts as no rotation
 		internal N.Quaternion Q => this == default ? N.Quaternion.Identity : new(x, y, z, w);
-		internal static Quaternion Of(N.Quaternion q) => new(q.X, q.Y, q.Z, q.W);
+		public static implicit operator Quaternion(N.Quaternion q) => new(q.X, q.Y, q.Z, q.W);
 		public static Quaternion identity => new(0, 0, 0, 1);
-		public static Quaternion Euler(float x, float y, float z) => Of(N.Quaternion.CreateFromYawPitchRoll(y * rad, x * rad, z * rad));
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => Of(N.Quaternion.Lerp(a.Q, b.Q, Math.Clamp(t, 0, 1)));
-		public static Quaternion operator *(Quaternion a, Quaternion b) => Of(a.Q * b.Q);
+		public static Quaternion Euler(float x, float y, float z) => N.Quaternion.CreateFromYawPitchRoll(y * rad, x * rad, z * rad);
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => N.Quaternion.Lerp(a.Q, b.Q, Math.Clamp(t, 0, 1));
+		public static Quaternion operator *(Quaternion a, Quaternion b) => a.Q * b.Q;
 		public static Vector3 operator *(Quaternion q, Vector3 v) => N.Vector3.Transform(v, q.Q);
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: camera, sphere colliders, bodies, renderers and sound; no rendering, sound or real physics.
+// Stand-in for the Unity engine: camera, colliders, bodies, renderers, sound.
 using N = System.Numerics;
 
 namespace UnityEngine
@@ -37,10 +37,11 @@ namespace UnityEngine
 			foreach (var sphere in Object.FindObjectsOfType<SphereCollider>())
 			{
 				N.Vector3 m = sphere.transform.position - ray.origin;
-				float along = N.Vector3.Dot(m, direction), off = m.LengthSquared() - along * along, r2 = sphere.radius * sphere.radius;
-				if (along > 0 && off <= r2 && along - MathF.Sqrt(r2 - off) < nearest)
+				float along = N.Vector3.Dot(m, direction);
+				float t = along - MathF.Sqrt(sphere.radius * sphere.radius - m.LengthSquared() + along * along); // NaN when the ray misses
+				if (t > 0 && t < nearest)
 				{
-					nearest = along - MathF.Sqrt(r2 - off);
+					nearest = t;
 					hit.collider = sphere;
 				}
 			}

@@ -13,9 +13,9 @@ public class EnemyController : MonoBehaviour {
 
 	}
 
-	void OnColliderEnter(Collider collider)
+	void OnCollisionEnter(Collision other)
 	{
-		if(collider.name == "Player")
+		if(other.gameObject.name == "Player")
 		{
 			missionController.tiempo -= 5;
 		}

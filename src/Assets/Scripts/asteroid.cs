@@ -21,7 +21,7 @@ public class asteroid : MonoBehaviour {
 		Destroy(this.gameObject);
 	}
 
-	void OnColliderEnter(Collider collider)
+	void OnCollisionEnter(Collision other)
 	{
 		Destroy(this.gameObject);
 	}
