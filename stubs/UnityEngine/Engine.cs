@@ -250,9 +250,9 @@ namespace UnityEngine
 				routine.owner.StartCoroutine(routine.steps);
 			}
 			scripts.ForEach(s => s.Send("LateUpdate"));
+			var camera = components.OfType<Camera>().FirstOrDefault();
 			foreach (var r in components.OfType<Renderer>())
 			{
-				var camera = Camera.main;
 				var p = camera.WorldToScreenPoint(r.transform.position);
 				bool seen = p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height && p.z >= camera.nearClipPlane && p.z <= camera.farClipPlane;
 				if (r.seen && !seen)
