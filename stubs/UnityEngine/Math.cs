@@ -19,8 +19,7 @@ namespace UnityEngine
 	public record struct Quaternion(float x, float y, float z, float w)
 	{
 		const float rad = MathF.PI / 180;
-		// a zero quaternion counts as no rotation
-		internal N.Quaternion Q => this == default ? N.Quaternion.Identity : new(x, y, z, w);
+		internal N.Quaternion Q => new(x, y, z, w);
 		public static implicit operator Quaternion(N.Quaternion q) => new(q.X, q.Y, q.Z, q.W);
 		public static Quaternion identity => new(0, 0, 0, 1);
 		public static Quaternion Euler(float x, float y, float z) => N.Quaternion.CreateFromYawPitchRoll(y * rad, x * rad, z * rad);

@@ -147,7 +147,7 @@ public class BulletController : MonoBehaviour {
 			transform.parent = parent;
 		}
 		transform.localPosition = Vector3.zero;
-		transform.localRotation = new Quaternion(0, 0, 0, 0);
+		transform.localRotation = Quaternion.identity;
 		transform.parent = null;
 	}
 
