@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public static class TrainRendererExtensions
+public static class TrailRendererExtensions
 {
 	public static void Reset(this TrailRenderer trail, MonoBehaviour instance)
 	{
