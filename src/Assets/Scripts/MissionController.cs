@@ -65,10 +65,10 @@ public class MissionController : MonoBehaviour {
 
 	void Start()
 	{
-		StartCoroutine(corutinaDroides());
+		StartCoroutine(corutinaTiempo());
 	}
 	
-	IEnumerator corutinaDroides()
+	IEnumerator corutinaTiempo()
 	{
 		while (true)
 		{
