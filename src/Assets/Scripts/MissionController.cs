@@ -17,7 +17,7 @@ public class MissionController : MonoBehaviour {
 
 	MissionType misionAleatoria()
 	{
-		return (MissionType)Random.Range(0, (int)MissionType.GetNames(typeof(MissionType)).Length);
+		return (MissionType)Random.Range(0, System.Enum.GetNames(typeof(MissionType)).Length);
 	}
 
 	void ColorChange(Color color)
